@@ -136,9 +136,9 @@ namespace CharacterSelectorNS
 
                 if (CharacterSelected != null)
                 {
-                    SelectionEventArgs selectionEventArgs = new SelectionEventArgs(selectedCharacterCode_ ^ 0x40, SelectionEventArgs.CommandType.SelectCharacter);
+                    SelectionEventArgs selectionEventArgs = new SelectionEventArgs(selectedCharacterCode_ ^ 0x40, SelectionEventArgs.CommandType.Selected);
                     CharacterSelected(selectionEventArgs);
-                    selectionEventArgs = new SelectionEventArgs(selectedCharacterCode_ ^ 0x40, SelectionEventArgs.CommandType.Redisplay);
+                    selectionEventArgs = new SelectionEventArgs(selectedCharacterCode_ ^ 0x40, SelectionEventArgs.CommandType.Selected);
                     CharacterSelected(selectionEventArgs);
                 }
             }
