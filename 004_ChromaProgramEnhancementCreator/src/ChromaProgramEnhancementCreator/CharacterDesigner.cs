@@ -10,6 +10,7 @@ using System.Runtime.InteropServices;
 using CharacterSelectorNS;
 using CharacterDataLoaderNS;
 using ColourDataLoaderNS;
+using CharacterEditorNS;
 
 namespace CharacterDesignerNS
 {
@@ -180,19 +181,19 @@ namespace CharacterDesignerNS
         {
             switch (e.Command)
             {
-                case CharacterEntryNS.SelectionEventArgs.CommandType.Select:
+                case CharacterEntryNS.SelectionEventArgs.CommandType.Selected:
                     {   
                         EntrySelected(e.CharacterCode);
                         break;
                     }
 
-                case CharacterEntryNS.SelectionEventArgs.CommandType.Modify:
+                case CharacterEntryNS.SelectionEventArgs.CommandType.Modified:
                     {
                         EntryModified(e.CharacterCode);
                         break;
                     }
 
-                case CharacterEntryNS.SelectionEventArgs.CommandType.Invert:
+                case CharacterEntryNS.SelectionEventArgs.CommandType.CreateInvertedCharacters:
                     {
                         CreateInvertedCharacters(e.CharacterCode);
                         break;
@@ -326,14 +327,14 @@ namespace CharacterDesignerNS
         {
             switch (e.Command)
             {
-                case CharacterEditorNS.CharacterEditedEventArgs.CommandType.Commit:
+                case CharacterEditorNS.CharacterEditedEventArgs.CommandType.CommitChanges:
                     {
                         CommitChanges();
                         CharacterEditor.ClearUncommittedChangesFlag();
                         break;
                     }
 
-                case CharacterEditorNS.CharacterEditedEventArgs.CommandType.Reset:
+                case CharacterEditorNS.CharacterEditedEventArgs.CommandType.Reload:
                     {
                         if (CharacterEditor.UncommittedChanges)
                         {

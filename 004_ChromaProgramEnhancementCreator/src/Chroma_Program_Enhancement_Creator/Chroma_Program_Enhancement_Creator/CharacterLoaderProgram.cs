@@ -4,7 +4,7 @@ using System.Linq;
 using System.Collections.Generic;
 
 using CharacterSelectorNS;
-using ColourSelectorNS;
+using CharacterMapDataNS;
 
 namespace CharacterDesignerNS
 {
