@@ -118,24 +118,12 @@ namespace CharacterDesignerNS
 
       public void OutputZX81File(string filePath, string zx81FileName)
       {
-         List<byte> fileBytes = new List<byte>();
-
-         // A .p81 file starts with the program's name, which the ZX81 only saves in uppercase,
-         // with bit 7 set on its last character
-         if (Path.GetExtension(filePath).ToUpper().Equals(".P81"))
-         {
-            fileBytes.AddRange(zx81FileName.ToUpper().Select(character => ZX81Info.ZX81Character(character)));
-            fileBytes[fileBytes.Count - 1] |= 128;
-         }
-
-         fileBytes.AddRange(this.programBytes_);
-
-         File.WriteAllBytes(filePath, fileBytes.ToArray());
+         new ProgramData().OutputZX81File(filePath, zx81FileName, this.ProgramBytes);
       }
 
       public void OutputZX80File(string filePath)
       {
-         File.WriteAllBytes(filePath, this.programBytes_.ToArray());
+         new ProgramData().OutputZX80File(filePath, this.ProgramBytes);
       }
 
       #endregion

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Collections.Generic;
 using System.Text;
 
 using CharacterMapDataNS;
@@ -100,30 +102,19 @@ namespace CharacterDesignerNS
 
       public void OutputZX81File(string filePath, string zx81FileName, byte[] programData)
       {
-         // Make the program file name all uppercase, as the ZX81 will only save files in uppercase
-         zx81FileName = zx81FileName.ToUpper();
+         List<byte> fileBytes = new List<byte>();
 
-         using (FileStream fileStream = File.Create(filePath))
+         // A .p81 file starts with the program's name, which the ZX81 only saves in uppercase,
+         // with bit 7 set on its last character
+         if (Path.GetExtension(filePath).ToUpper().Equals(".P81"))
          {
-            using (BinaryWriter binWriter = new BinaryWriter(fileStream))
-            {
-               string extension = Path.GetExtension(filePath).ToUpper();
-
-               if (extension.Equals(".P81"))
-               {
-                  // Write all but the last character
-                  for (int index = 0; index < zx81FileName.Length - 1; index++)
-                  {
-                     binWriter.Write(ZX81Info.ZX81Character(zx81FileName[index]));
-                  }
-                  // Write the last character, with the high bit set as per the ZX81 BASIC file format
-                  byte lastChar = (byte)(128 + ZX81Info.ZX81Character(zx81FileName[zx81FileName.Length - 1]));
-                  binWriter.Write(lastChar);
-               }
-
-               binWriter.Write(programData);
-            }
+            fileBytes.AddRange(zx81FileName.ToUpper().Select(character => ZX81Info.ZX81Character(character)));
+            fileBytes[fileBytes.Count - 1] |= 128;
          }
+
+         fileBytes.AddRange(programData);
+
+         File.WriteAllBytes(filePath, fileBytes.ToArray());
       }
 
       public void OutputZX80File(string filePath, byte[] programData)
