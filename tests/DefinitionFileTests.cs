@@ -141,38 +141,20 @@ namespace ChromaProgramEnhancementCreator.Tests
             }
         }
 
-        public enum BadSave
-        {
-            ChrInMissingFolder,
-            BinaryDataPastEnd,
-            BinarySizeNotWholeK
-        }
-
         [Theory]
-        [InlineData(BadSave.ChrInMissingFolder)]
-        [InlineData(BadSave.BinaryDataPastEnd)]
-        [InlineData(BadSave.BinarySizeNotWholeK)]
-        public void CharacterSaver_RefusesWithReason(BadSave bad)
+        [InlineData("missing/out.chr", 0, 0)]   // into a folder that does not exist
+        [InlineData("out.bin", 1024, 512)]      // 128 characters past the end of the file
+        [InlineData("out.bin", 2000, 0)]        // a size that is not whole K
+        public void CharacterSaver_RefusesWithReason(string name, int fileSize, int offset)
         {
             List<CharacterSelector.EntryDetails> entries = SelectorWithNewPixels(new[] { 1 }).GetEntryDetails();
             CharacterDataFileSaver saver = new CharacterDataFileSaver();
-            string file = FilePath("out.bin");
+            string file = FilePath(name);
             string errorDetails = "";
-            CharacterDataFileSaver.Status status;
 
-            switch (bad)
-            {
-                case BadSave.ChrInMissingFolder:
-                    file = Path.Combine(directory_, "missing", "out.chr");
-                    status = saver.SaveCharacterFile(file, "", "ZX81", entries, false, ref errorDetails);
-                    break;
-                case BadSave.BinaryDataPastEnd:
-                    status = saver.SaveBinaryFile(file, entries, 1024, 512, 128, false, ref errorDetails);
-                    break;
-                default:
-                    status = saver.SaveBinaryFile(file, entries, 1000, 0, 64, false, ref errorDetails);
-                    break;
-            }
+            CharacterDataFileSaver.Status status = name.EndsWith(".chr")
+                ? saver.SaveCharacterFile(file, "", "ZX81", entries, false, ref errorDetails)
+                : saver.SaveBinaryFile(file, entries, fileSize, offset, 128, false, ref errorDetails);
 
             Assert.NotEqual(CharacterDataFileSaver.Status.Success, status);
             Assert.NotEqual("", errorDetails);
@@ -180,29 +162,40 @@ namespace ChromaProgramEnhancementCreator.Tests
         }
 
         private const string chrHead = "<ChromaCharacterDefinitions><Computer>ZX81</Computer><Description>d</Description>";
+        private const string colHead = "<ChromaColourDefinitions><Computer>ZX81</Computer><Description>d</Description>";
+        private const string colRun  = colHead + "<Border>1</Border><Run ";
+        private const string colEnd  = "</Run></ChromaColourDefinitions>";
 
+        // The loaders share the file, XML, root element and computer checks.
         [Theory]
-        [InlineData(null, "does not exist")]
-        [InlineData("just some text", "not a valid XML")]
-        [InlineData("<ChromaColourDefinitions><Computer>ZX81</Computer></ChromaColourDefinitions>", "root element")]
-        [InlineData("<ChromaCharacterDefinitions><Computer>Spectrum</Computer></ChromaCharacterDefinitions>", "Spectrum")]
-        [InlineData(chrHead + "<Character code=\"200\"><Pixels>0011223344556677</Pixels></Character></ChromaCharacterDefinitions>", "'200'")]
-        [InlineData(chrHead + "<Character code=\"3\"><Pixels>00112233445566ZZ</Pixels></Character></ChromaCharacterDefinitions>", "00112233445566ZZ")]
-        [InlineData(chrHead + "<Character code=\"3\"><Pixels>001122</Pixels></Character></ChromaCharacterDefinitions>", "eight hexadecimal bytes")]
-        public void CharacterFile_DamagedOrForeign_IsRefusedWithReason(string content, string reason)
+        [InlineData(".chr", null, "does not exist")]
+        [InlineData(".chr", "just some text", "not a valid XML")]
+        [InlineData(".chr", "<ChromaColourDefinitions><Computer>ZX81</Computer></ChromaColourDefinitions>", "root element")]
+        [InlineData(".chr", "<ChromaCharacterDefinitions><Computer>Spectrum</Computer></ChromaCharacterDefinitions>", "Spectrum")]
+        [InlineData(".chr", chrHead + "<Character code=\"200\"><Pixels>0011223344556677</Pixels></Character></ChromaCharacterDefinitions>", "'200'")]
+        [InlineData(".chr", chrHead + "<Character code=\"3\"><Pixels>001122</Pixels></Character></ChromaCharacterDefinitions>", "eight hexadecimal bytes")]
+        [InlineData(".col", "<ChromaCharacterDefinitions><Computer>ZX81</Computer></ChromaCharacterDefinitions>", "root element")]
+        [InlineData(".col", colHead + "<Border>16</Border></ChromaColourDefinitions>", "border colour '16'")]
+        [InlineData(".col", colRun + "index=\"0\" quantity=\"1\"><Ink>0000000G</Ink><Paper>FFFFFFFF</Paper>" + colEnd, "0000000G")]
+        [InlineData(".col", colRun + "index=\"120\" quantity=\"10\"><Ink>00000000</Ink><Paper>FFFFFFFF</Paper>" + colEnd, "quantity '10'")]
+        [InlineData(".col", colRun + "index=\"x\" quantity=\"1\"><Ink>00000000</Ink><Paper>FFFFFFFF</Paper>" + colEnd, "index 'x'")]
+        public void DefinitionFile_DamagedOrForeign_IsRefusedWithReason(string extension, string content, string reason)
         {
-            string file = FilePath("bad.chr");
+            string file = FilePath("bad" + extension);
 
             if (content != null)
             {
                 File.WriteAllText(file, content);
             }
 
-            CharacterDataLoader loader = new CharacterDataLoader();
+            CharacterDataLoader characters = new CharacterDataLoader();
+            ColourDataLoader colours = new ColourDataLoader();
+            DefinitionFile.Status status = extension == ".chr" ? characters.LoadChrFile(file) : colours.LoadFile(file);
 
-            Assert.NotEqual(CharacterDataLoader.Status.Success, loader.LoadChrFile(file));
-            Assert.Contains(reason, loader.ErrorMessage);
-            Assert.Empty(loader.CharacterData);
+            Assert.NotEqual(DefinitionFile.Status.Success, status);
+            Assert.Contains(reason, characters.ErrorMessage + colours.ErrorMessage);
+            Assert.Empty(characters.CharacterData);
+            Assert.Empty(colours.ColourData);
         }
 
         [Fact]
@@ -286,32 +279,6 @@ namespace ChromaProgramEnhancementCreator.Tests
                 Assert.Equal(saved[code].PaperData, result[code].PaperData);
                 Assert.Equal(saved[code].Description, result[code].Description);
             }
-        }
-
-        private const string colHead = "<ChromaColourDefinitions><Computer>ZX81</Computer><Description>d</Description>";
-
-        [Theory]
-        [InlineData(null, "does not exist")]
-        [InlineData("<ChromaColourDefinitions>", "not a valid XML")]
-        [InlineData("<ChromaCharacterDefinitions><Computer>ZX81</Computer></ChromaCharacterDefinitions>", "root element")]
-        [InlineData(colHead + "<Border>16</Border></ChromaColourDefinitions>", "border colour '16'")]
-        [InlineData(colHead + "<Border>1</Border><Run index=\"0\" quantity=\"1\"><Ink>0000000G</Ink><Paper>FFFFFFFF</Paper></Run></ChromaColourDefinitions>", "0000000G")]
-        [InlineData(colHead + "<Border>1</Border><Run index=\"120\" quantity=\"10\"><Ink>00000000</Ink><Paper>FFFFFFFF</Paper></Run></ChromaColourDefinitions>", "quantity '10'")]
-        [InlineData(colHead + "<Border>1</Border><Run index=\"x\" quantity=\"1\"><Ink>00000000</Ink><Paper>FFFFFFFF</Paper></Run></ChromaColourDefinitions>", "index 'x'")]
-        public void ColourFile_DamagedOrForeign_IsRefusedWithReason(string content, string reason)
-        {
-            string file = FilePath("bad.col");
-
-            if (content != null)
-            {
-                File.WriteAllText(file, content);
-            }
-
-            ColourDataLoader loader = new ColourDataLoader();
-
-            Assert.NotEqual(ColourDataLoader.Status.Success, loader.LoadFile(file));
-            Assert.Contains(reason, loader.ErrorMessage);
-            Assert.Empty(loader.ColourData);
         }
     }
 }

@@ -4,68 +4,23 @@ using System.Windows.Forms;
 
 namespace CharacterDesignerNS
 {
-    // Asks where the character patterns lie in a binary file being loaded: the byte
-    // offset, 64 or 128 characters, and whether the upper 64 are stored inverted.
-    public class BinaryLoadDetails : Form
+    // The binary character file dialogs: a file size row given by each, then the byte
+    // offset of the patterns, 64 or 128 characters and whether the upper 64 are inverted.
+    public class BinaryDetails : Form
     {
         private const int numberOfLines               = 8;
 
-        private long fileSize_                        = 1024;
-        private int offset_                           = 0;
-        private int numberOfCharacters_               = 128;
-        private bool invertUpperCharacters_           = false;
+        protected long fileSize_;
 
-        private Label lblFileSize;
         private NumericUpDown nudOffset;
         private ComboBox cbxNumberOfCharacters;
         private CheckBox cbxInvertUpperCharacters;
 
-        public BinaryLoadDetails()
-        {
-            InitializeComponent();
-        }
+        public int AddressOffset { get; protected set; }
+        public int NumberOfCharacters { get; set; } = 128;
+        public bool InvertUpperCharacters { get; set; }
 
-        public long FileSize
-        {
-            set
-            {
-                fileSize_ = value;
-            }
-        }
-
-        public int AddressOffset
-        {
-            get
-            {
-                return offset_;
-            }
-        }
-
-        public int NumberOfCharacters
-        {
-            get
-            {
-                return numberOfCharacters_;
-            }
-            set
-            {
-                numberOfCharacters_ = value == 64 ? 64 : 128;
-            }
-        }
-
-        public bool InvertUpperCharacters
-        {
-            get
-            {
-                return invertUpperCharacters_;
-            }
-            set
-            {
-                invertUpperCharacters_ = value;
-            }
-        }
-
-        private void InitializeComponent()
+        protected void Build(string invertText, params Control[] fileSizeRow)
         {
             Text            = "Binary Character File Details";
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -75,69 +30,46 @@ namespace CharacterDesignerNS
             ShowInTaskbar   = false;
             ClientSize      = new Size(340, 170);
 
-            lblFileSize = new Label();
-            lblFileSize.Location = new Point(12, 12);
-            lblFileSize.Size = new Size(316, 20);
+            nudOffset = new NumericUpDown { Bounds = new Rectangle(228, 40, 100, 20), Increment = 512 };
+            cbxNumberOfCharacters = NewList(70, "64", "128");
+            cbxInvertUpperCharacters = new CheckBox { Text = invertText, Bounds = new Rectangle(12, 100, 316, 20) };
 
-            Label lblOffset = new Label();
-            lblOffset.Text = "Offset of the character data (bytes):";
-            lblOffset.Location = new Point(12, 42);
-            lblOffset.Size = new Size(210, 20);
-
-            nudOffset = new NumericUpDown();
-            nudOffset.Location = new Point(228, 40);
-            nudOffset.Size = new Size(100, 20);
-            nudOffset.Increment = 512;
-
-            Label lblNumberOfCharacters = new Label();
-            lblNumberOfCharacters.Text = "Number of characters:";
-            lblNumberOfCharacters.Location = new Point(12, 72);
-            lblNumberOfCharacters.Size = new Size(210, 20);
-
-            cbxNumberOfCharacters = new ComboBox();
-            cbxNumberOfCharacters.DropDownStyle = ComboBoxStyle.DropDownList;
-            cbxNumberOfCharacters.Items.AddRange(new object[] { "64", "128" });
-            cbxNumberOfCharacters.Location = new Point(228, 70);
-            cbxNumberOfCharacters.Size = new Size(100, 21);
-            cbxNumberOfCharacters.SelectedIndexChanged += new EventHandler(cbxNumberOfCharacters_SelectedIndexChanged);
-
-            cbxInvertUpperCharacters = new CheckBox();
-            cbxInvertUpperCharacters.Text = "The upper 64 characters are stored inverted";
-            cbxInvertUpperCharacters.Location = new Point(12, 100);
-            cbxInvertUpperCharacters.Size = new Size(316, 20);
-
-            Button btnOK = new Button();
-            btnOK.Text = "OK";
-            btnOK.Location = new Point(172, 135);
-            btnOK.Size = new Size(75, 23);
+            Button btnOK = new Button { Text = "OK", Bounds = new Rectangle(172, 135, 75, 23) };
+            Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Bounds = new Rectangle(253, 135, 75, 23) };
             btnOK.Click += new EventHandler(btnOK_Click);
 
-            Button btnCancel = new Button();
-            btnCancel.Text = "Cancel";
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Location = new Point(253, 135);
-            btnCancel.Size = new Size(75, 23);
-
-            Controls.AddRange(new Control[] { lblFileSize, lblOffset, nudOffset, lblNumberOfCharacters,
-                                              cbxNumberOfCharacters, cbxInvertUpperCharacters, btnOK, btnCancel });
+            Controls.AddRange(fileSizeRow);
+            Controls.AddRange(new Control[] { NewLabel("Offset of the character data (bytes):", 42), nudOffset,
+                                              NewLabel("Number of characters:", 72), cbxNumberOfCharacters,
+                                              cbxInvertUpperCharacters, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-
-            Load += new EventHandler(BinaryLoadDetails_Load);
         }
 
-        private void BinaryLoadDetails_Load(object sender, EventArgs e)
+        protected static Label NewLabel(string text, int y)
         {
-            lblFileSize.Text = "File size: " + fileSize_ + " bytes";
-            cbxNumberOfCharacters.SelectedIndex = numberOfCharacters_ == 64 ? 0 : 1;
-            cbxInvertUpperCharacters.Checked = invertUpperCharacters_;
-            UpdateControls();
-            nudOffset.Value = Math.Min(Math.Max(offset_, 0), (int) nudOffset.Maximum);
+            return new Label { Text = text, Bounds = new Rectangle(12, y, 210, 20) };
         }
 
-        private void cbxNumberOfCharacters_SelectedIndexChanged(object sender, EventArgs e)
+        protected ComboBox NewList(int y, params object[] items)
         {
-            UpdateControls();
+            ComboBox list = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Bounds = new Rectangle(228, y, 100, 21) };
+            list.Items.AddRange(items);
+            list.SelectedIndexChanged += new EventHandler(List_SelectedIndexChanged);
+            return list;
+        }
+
+        protected virtual long SelectedFileSize()
+        {
+            return fileSize_;
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            cbxNumberOfCharacters.SelectedIndex = NumberOfCharacters == 64 ? 0 : 1;
+            cbxInvertUpperCharacters.Checked    = InvertUpperCharacters;
+            nudOffset.Value                     = AddressOffset;
+            base.OnLoad(e);
         }
 
         private int SelectedNumberOfCharacters()
@@ -145,22 +77,40 @@ namespace CharacterDesignerNS
             return cbxNumberOfCharacters.SelectedIndex == 0 ? 64 : 128;
         }
 
-        private void UpdateControls()
+        private void List_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int numberOfCharacters = SelectedNumberOfCharacters();
-
-            nudOffset.Maximum = Math.Max(0, fileSize_ - numberOfCharacters * numberOfLines);
-            cbxInvertUpperCharacters.Enabled = numberOfCharacters == 128;
+            nudOffset.Maximum = Math.Max(0, SelectedFileSize() - SelectedNumberOfCharacters() * numberOfLines);
+            cbxInvertUpperCharacters.Enabled = SelectedNumberOfCharacters() == 128;
         }
 
         private void btnOK_Click(object sender, EventArgs e)
         {
             // Character patterns start on a character boundary.
-            offset_                = (int) nudOffset.Value / numberOfLines * numberOfLines;
-            numberOfCharacters_    = SelectedNumberOfCharacters();
-            invertUpperCharacters_ = numberOfCharacters_ == 128 && cbxInvertUpperCharacters.Checked;
+            fileSize_             = SelectedFileSize();
+            AddressOffset         = (int) nudOffset.Value / numberOfLines * numberOfLines;
+            NumberOfCharacters    = SelectedNumberOfCharacters();
+            InvertUpperCharacters = NumberOfCharacters == 128 && cbxInvertUpperCharacters.Checked;
+            DialogResult          = DialogResult.OK;
+        }
+    }
 
-            DialogResult = DialogResult.OK;
+    // Asks where the character patterns lie in a binary file being loaded.
+    public class BinaryLoadDetails : BinaryDetails
+    {
+        private readonly Label lblFileSize = new Label { Bounds = new Rectangle(12, 12, 316, 20) };
+
+        public BinaryLoadDetails()
+        {
+            Build("The upper 64 characters are stored inverted", lblFileSize);
+        }
+
+        public long FileSize
+        {
+            set
+            {
+                fileSize_        = value;
+                lblFileSize.Text = "File size: " + value + " bytes";
+            }
         }
     }
 }

@@ -1,20 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
-using System.Xml;
 using CharacterSelectorNS;
 using CharacterDataLoaderNS;
 
 namespace CharacterDesignerNS
 {
-    // Writes the character set to a character definition file (.chr, the XML read by
-    // CharacterDataLoader.LoadChrFile) or as raw pattern bytes into a binary file.
+    // Writes the character set to a .chr definition file (as CharacterDataLoader reads it)
+    // or as raw pattern bytes into a binary file.
     public class CharacterDataFileSaver
     {
-        private const int numberOfCharacters          = 128;
         private const int numberOfLines               = 8;
-        private const int maximumBinaryFileSize       = 8192;
 
         public enum Status
         {
@@ -30,47 +26,22 @@ namespace CharacterDesignerNS
                                         bool includeUnchanged,
                                         ref string errorDetails)
         {
-            try
+            bool written = DefinitionFile.Write(fileName, CharacterDataLoader.RootElementName, computer, description, writer =>
             {
-                XmlWriterSettings settings = new XmlWriterSettings();
-                settings.Indent            = true;
-                settings.IndentChars       = "    ";
-                settings.Encoding          = new UTF8Encoding(false);
-
-                using (XmlWriter writer = XmlWriter.Create(fileName, settings))
+                foreach (CharacterSelector.EntryDetails entry in entryDetails)
                 {
-                    writer.WriteStartDocument();
-                    writer.WriteStartElement(CharacterDataLoader.RootElementName);
-                    writer.WriteAttributeString("version", "1");
-                    writer.WriteElementString("Computer", computer);
-                    writer.WriteElementString("Description", description ?? "");
-
-                    foreach (CharacterSelector.EntryDetails entry in entryDetails)
+                    if (includeUnchanged || entry.PixelsChanged)
                     {
-                        if (!includeUnchanged && !entry.PixelsChanged)
-                        {
-                            continue;
-                        }
-
                         writer.WriteStartElement("Character");
                         writer.WriteAttributeString("code", entry.CharacterCode.ToString());
-                        writer.WriteElementString("Description", entry.Description ?? "");
-                        writer.WriteElementString("Pixels", BitConverter.ToString(entry.PixelData, 0, numberOfLines).Replace("-", ""));
+                        writer.WriteElementString("Description", entry.Description);
+                        writer.WriteElementString("Pixels", BitConverter.ToString(entry.PixelData).Replace("-", ""));
                         writer.WriteEndElement();
                     }
-
-                    writer.WriteEndElement();
-                    writer.WriteEndDocument();
                 }
-            }
-            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException ||
-                                       ex is ArgumentException || ex is NotSupportedException)
-            {
-                errorDetails = ex.Message;
-                return Status.WriteError;
-            }
+            }, ref errorDetails);
 
-            return Status.Success;
+            return written ? Status.Success : Status.WriteError;
         }
 
         // Characters 0 to numberOfCharactersToSave-1 go to offset + n*8 of a file of fileSize
@@ -83,22 +54,15 @@ namespace CharacterDesignerNS
                                      bool invertUpperCharacters,
                                      ref string errorDetails)
         {
-            if (fileSize <= 0 || fileSize % 1024 != 0 || fileSize > maximumBinaryFileSize)
+            int dataSize = numberOfCharactersToSave * numberOfLines;
+
+            if (fileSize % 1024 != 0 || fileSize > 8192)
             {
                 errorDetails = "The file size " + fileSize + " is not a multiple of 1K up to 8K.";
                 return Status.InvalidDetails;
             }
 
-            if ((numberOfCharactersToSave != 64 && numberOfCharactersToSave != numberOfCharacters) ||
-                numberOfCharactersToSave > entryDetails.Count)
-            {
-                errorDetails = "The number of characters must be 64 or 128, not " + numberOfCharactersToSave + ".";
-                return Status.InvalidDetails;
-            }
-
-            int dataSize = numberOfCharactersToSave * numberOfLines;
-
-            if (offset < 0 || offset + dataSize > fileSize)
+            if (offset + dataSize > fileSize)
             {
                 errorDetails = numberOfCharactersToSave + " characters (" + dataSize + " bytes) at offset " +
                                offset + " do not fit in a file of " + fileSize + " bytes.";
@@ -109,27 +73,17 @@ namespace CharacterDesignerNS
 
             for (int code = 0; code < numberOfCharactersToSave; ++code)
             {
-                byte[] pixelData = entryDetails[code].PixelData;
                 byte mask = (byte) ((invertUpperCharacters && code >= 64) ? 0xFF : 0x00);
 
                 for (int line = 0; line < numberOfLines; ++line)
                 {
-                    fileData[offset + code * numberOfLines + line] = (byte) (pixelData[line] ^ mask);
+                    fileData[offset + code * numberOfLines + line] = (byte) (entryDetails[code].PixelData[line] ^ mask);
                 }
             }
 
-            try
-            {
-                File.WriteAllBytes(fileName, fileData);
-            }
-            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException ||
-                                       ex is ArgumentException || ex is NotSupportedException)
-            {
-                errorDetails = ex.Message;
-                return Status.WriteError;
-            }
+            bool written = DefinitionFile.TryWrite(() => File.WriteAllBytes(fileName, fileData), ref errorDetails);
 
-            return Status.Success;
+            return written ? Status.Success : Status.WriteError;
         }
     }
 }

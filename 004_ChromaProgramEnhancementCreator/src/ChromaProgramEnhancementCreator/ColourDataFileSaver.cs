@@ -1,19 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text;
 using System.Windows.Forms;
-using System.Xml;
 using ColourDataLoaderNS;
 
 namespace CharacterDesignerNS
 {
-    // Writes the colour runs that CharacterDesigner.ExtractColourData builds to a colour
-    // definition file (.col, the XML read by ColourDataLoader.LoadFile).
+    // Writes the colour runs that CharacterDesigner.ExtractColourData builds to a .col
+    // definition file (as ColourDataLoader reads it).
     public class ColourDataFileSaver
     {
-        private const int numberOfLines               = 8;
-
         public enum Status
         {
             Success = 0,
@@ -29,62 +24,42 @@ namespace CharacterDesignerNS
                            int borderColour,
                            ref List<CharacterDesigner.ColourEntry> colourData)
         {
-            try
-            {
-                XmlWriterSettings settings = new XmlWriterSettings();
-                settings.Indent            = true;
-                settings.IndentChars       = "    ";
-                settings.Encoding          = new UTF8Encoding(false);
+            List<CharacterDesigner.ColourEntry> runs = colourData;     // a ref parameter cannot be used in a lambda
+            string errorDetails = "";
 
-                using (XmlWriter writer = XmlWriter.Create(fileName, settings))
+            bool written = DefinitionFile.Write(fileName, ColourDataLoader.RootElementName, computer, description, writer =>
+            {
+                writer.WriteElementString("Border", borderColour.ToString());
+
+                foreach (CharacterDesigner.ColourEntry entry in runs)
                 {
-                    writer.WriteStartDocument();
-                    writer.WriteStartElement(ColourDataLoader.RootElementName);
-                    writer.WriteAttributeString("version", "1");
-                    writer.WriteElementString("Computer", computer);
-                    writer.WriteElementString("Description", description ?? "");
-                    writer.WriteElementString("Border", borderColour.ToString());
-
-                    foreach (CharacterDesigner.ColourEntry entry in colourData)
-                    {
-                        writer.WriteStartElement("Run");
-                        writer.WriteAttributeString("index", entry.characterCode.ToString());
-                        writer.WriteAttributeString("quantity", entry.quantity.ToString());
-                        writer.WriteElementString("Description", entry.description ?? "");
-                        writer.WriteElementString("Ink", FormatColours(entry.inkData));
-                        writer.WriteElementString("Paper", FormatColours(entry.paperData));
-                        writer.WriteEndElement();
-                    }
-
+                    writer.WriteStartElement("Run");
+                    writer.WriteAttributeString("index", entry.characterCode.ToString());
+                    writer.WriteAttributeString("quantity", entry.quantity.ToString());
+                    writer.WriteElementString("Description", entry.description);
+                    writer.WriteElementString("Ink", Colours(entry.inkData));
+                    writer.WriteElementString("Paper", Colours(entry.paperData));
                     writer.WriteEndElement();
-                    writer.WriteEndDocument();
                 }
-            }
-            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException ||
-                                       ex is ArgumentException || ex is NotSupportedException)
+            }, ref errorDetails);
+
+            if (written)
             {
-                MessageBox.Show("The colour file '" + fileName + "' could not be written." +
-                                Environment.NewLine + Environment.NewLine + ex.Message,
-                                title,
-                                MessageBoxButtons.OK,
-                                MessageBoxIcon.Error);
-                return Status.WriteError;
+                return Status.Success;
             }
 
-            return Status.Success;
+            MessageBox.Show("The colour file '" + fileName + "' could not be written." +
+                            Environment.NewLine + Environment.NewLine + errorDetails,
+                            title,
+                            MessageBoxButtons.OK,
+                            MessageBoxIcon.Error);
+            return Status.WriteError;
         }
 
         // One hexadecimal digit (colour 0-15) for each line.
-        private static string FormatColours(byte[] colours)
+        private static string Colours(byte[] colours)
         {
-            StringBuilder text = new StringBuilder(numberOfLines);
-
-            for (int line = 0; line < numberOfLines; ++line)
-            {
-                text.Append((colours[line] & 0x0F).ToString("X1"));
-            }
-
-            return text.ToString();
+            return string.Concat(Array.ConvertAll(colours, colour => (colour & 0x0F).ToString("X1")));
         }
     }
 }
