@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CharacterDesignerNS;
@@ -64,6 +65,24 @@ namespace ChromaProgramEnhancementCreator.Tests
 				Call(editor, "btnCommitChanges_Click");
 				Assert.Equal(new byte[] { 0xE7, 0xC3, 0x81, 0x00, 0x7E, 0xBD, 0xDB, 0xE7 }, selector.GetEntryDetails()[38].PixelData);
 				Assert.False(editor.UncommittedChanges);
+			}
+		}
+
+		[Fact]
+		public void DroppingAProgramFileLoadsItForOutput()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "dropped.p81");
+			byte[] image = new byte[120];
+			image[0] = 1;
+			File.WriteAllBytes(path, new byte[] { 41, 46, 53 + 128 }.Concat(image).ToArray());	// named "DIP"
+			using (CharacterDesigner designer = OpenDesigner())
+			{
+				DragEventArgs drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+				designer.GetType().GetMethod("CharacterDesigner_DragDrop", Private).Invoke(designer, new object[] { null, drop });
+
+				Assert.Equal("DIP", Get<TextBox>(designer, "tbxProgramFileName").Text);
+				Assert.Equal(image, Get<byte[]>(designer, "programData_"));
+				Assert.True(Get<CheckBox>(designer, "cbxOutputProgramFile").Checked);
 			}
 		}
 
