@@ -86,15 +86,20 @@ namespace ChromaProgramEnhancementCreator.Tests
 			}
 		}
 
-		[Fact]
-		public void SettingsSavedAtExitComeBackAtTheNextStart()
+		[Theory]
+		[InlineData("ZX80", "Chr128", "204", "Quote")]
+		[InlineData("ZX81", "Chr64", "42", "Top Left Black")]
+		public void SettingsSavedAtExitComeBackAtTheNextStart(string target, string format, string iRegister, string description)
 		{
 			using (CharacterDesigner designer = OpenDesigner())
 			{
 				CharacterEditor editor = Get<CharacterEditor>(designer, "CharacterEditor");
 				editor.Enabled = false;	// as at load: change the target without the remapping questions
-				Get<ComboBox>(designer, "cbxTarget").Text = "ZX80";
+				Get<ComboBox>(designer, "cbxTarget").Text = target;
 				editor.Enabled = true;
+				Get<ComboBox>(designer, "cbxOutputFormat").Text = format;
+				Get<CheckBox>(designer, "cbxOutputColourLoader").Checked = false;
+				Get<ComboBox>(designer, "cbxIRegister").Text = iRegister;
 				Get<ComboBox>(designer, "cbxBorder").SelectedIndex = 3;
 				Get<CheckBox>(designer, "cbxShowColours").Checked = false;
 				editor.AutoCommit = true;
@@ -104,7 +109,9 @@ namespace ChromaProgramEnhancementCreator.Tests
 
 			using (CharacterDesigner designer = OpenDesigner())
 			{
-				Assert.Equal("ZX80", Get<ComboBox>(designer, "cbxTarget").Text);
+				Assert.Equal(target, Get<ComboBox>(designer, "cbxTarget").Text);
+				Assert.Equal(iRegister, Get<ComboBox>(designer, "cbxIRegister").Text);
+				Assert.Equal(description, Get<CharacterSelector>(designer, "CharacterSelector").GetEntryDetails()[1].Description);
 				Assert.Equal(3, Get<ComboBox>(designer, "cbxBorder").SelectedIndex);
 				Assert.False(Get<CheckBox>(designer, "cbxShowColours").Checked);
 				Assert.True(Get<CharacterEditor>(designer, "CharacterEditor").AutoCommit);

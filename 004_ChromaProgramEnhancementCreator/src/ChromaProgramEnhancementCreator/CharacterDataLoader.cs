@@ -63,7 +63,7 @@ namespace CharacterDataLoaderNS
             });
         }
 
-        // A binary file names no computer, so its patterns are taken to be in ZX81 order.
+        // A binary file names no computer: its patterns are in the order of the target it is loaded for.
         public Status LoadBinaryFile(string fileName, int offset, int numberOfCharactersToLoad, bool invertUpperCharacters)
         {
             byte[] fileData = null;

@@ -215,6 +215,11 @@ namespace CharacterDesignerNS
                                                              MessageBoxButtons.YesNoCancel,
                                                              MessageBoxIcon.Question);
 
+                if (result == DialogResult.Cancel)
+                {
+                    return;
+                }
+
                 if (result == DialogResult.Yes)
                 {
                     CommitChanges();
@@ -231,7 +236,7 @@ namespace CharacterDesignerNS
                                                           MessageBoxButtons.YesNoCancel,
                                                           MessageBoxIcon.Question);
 
-            if (result2 == DialogResult.Cancel)
+            if (result2 != DialogResult.Yes)
             {
                 return;
             }
@@ -475,7 +480,7 @@ namespace CharacterDesignerNS
             }
 
             int computerIndex = loader.Computer == "ZX80" ? zx80Index : zx81Index;
-            bool targetChanged = computerIndex != cbxTarget.SelectedIndex;
+            bool targetChanged = filterIndex == filterIndexCharacter && computerIndex != cbxTarget.SelectedIndex;
 
             DialogResult remapResult;
 
@@ -978,7 +983,7 @@ namespace CharacterDesignerNS
             }
 
             bool remap = false;
-            bool defaultAllChars = false;
+            bool defaultAllChars = !CharacterEditor.Enabled;
 
             DialogResult result;
 
@@ -2282,12 +2287,12 @@ namespace CharacterDesignerNS
             cbxBorder.SelectedIndex          = int.Parse(returnedValue.ToString());
             GetPrivateProfileString("Settings", "OutputFormat", "Chr128", returnedValue, stringSize, userFolder + @"\" + SETTINGS_FILE_NAME);
             cbxOutputFormat.Text             = returnedValue.ToString();
-            GetPrivateProfileString("Settings", "IRegisterIndex", "0", returnedValue, stringSize, userFolder + @"\" + SETTINGS_FILE_NAME);
-            cbxIRegister.SelectedIndex       = int.Parse(returnedValue.ToString());
             GetPrivateProfileString("Settings", "OutputCharacterLoader", "true", returnedValue, stringSize, userFolder + @"\" + SETTINGS_FILE_NAME);
             cbxOutputCharacterLoader.Checked = returnedValue.ToString().ToUpper().Equals("TRUE");
             GetPrivateProfileString("Settings", "OutputColourLoader", "true", returnedValue, stringSize, userFolder + @"\" + SETTINGS_FILE_NAME);
             cbxOutputColourLoader.Checked    = returnedValue.ToString().ToUpper().Equals("TRUE");
+            GetPrivateProfileString("Settings", "IRegisterIndex", "0", returnedValue, stringSize, userFolder + @"\" + SETTINGS_FILE_NAME);
+            cbxIRegister.SelectedIndex       = int.Parse(returnedValue.ToString());
             GetPrivateProfileString("Settings", "ShowColours", "true", returnedValue, stringSize, userFolder + @"\" + SETTINGS_FILE_NAME);
             cbxShowColours.Checked           = returnedValue.ToString().ToUpper().Equals("TRUE");
             GetPrivateProfileString("Settings", "LoadCharacterDirectoryZX80", "", returnedValue, stringSize, userFolder + @"\" + SETTINGS_FILE_NAME);
