@@ -65,24 +65,29 @@ namespace ChromaProgramEnhancementCreator.Tests
 		public void SetComputerWithRemapMovesDefinitionsColoursAndDescriptions()
 		{
 			CharacterSelector selector = new CharacterSelector();
-			int selections = 0;
-			selector.ConfigureEvents(e => selections += e.Command == SelectionEventArgs.CommandType.Selected ? 1 : 0);
+			List<int> selections = new List<int>();
+			selector.ConfigureEvents(e =>	// as the designer does: the selection follows each event
+			{
+				selections.Add(e.CharacterCode);
+				selector.SelectEntry(e.CharacterCode);
+			});
 			selector.SetPixelData(11, Pattern);
 			selector.SetColourData(11, Ink, Paper);
 			selector.SetDescription(11, "My quote");
 
 			selector.SetComputer(CharacterSelector.ComputerType.ZX80, false);
 			Assert.Equal(Pattern, selector.GetEntryDetails()[11].PixelData);
-			Assert.Equal(0, selections);
+			Assert.Empty(selections);
 
 			selector.SetComputer(CharacterSelector.ComputerType.ZX81, false);
+			selector.SelectEntry(139);
 			selector.SetComputer(CharacterSelector.ComputerType.ZX80, true);
 			CharacterSelector.EntryDetails quote = selector.GetEntryDetails()[1];
 			Assert.Equal(Pattern, quote.PixelData);
 			Assert.Equal(Ink, quote.InkData);
 			Assert.Equal(Paper, quote.PaperData);
 			Assert.Equal("My quote", quote.Description);
-			Assert.Equal(2, selections);
+			Assert.Equal(new List<int> { 11, 139 }, selections);	// the editor reloads the selected character's new data
 
 			selector.SetComputer(CharacterSelector.ComputerType.ZX81, true);
 			Assert.Equal(Pattern, selector.GetEntryDetails()[11].PixelData);
@@ -126,6 +131,10 @@ namespace ChromaProgramEnhancementCreator.Tests
 			selector.ResetToDefaultPixels();
 			Assert.False(selector.GetEntryDetails()[6].PixelsChanged);
 			Assert.Equal("changed", selector.GetEntryDetails()[5].Description);
+
+			selector.SetPixelData(133, Pattern);
+			selector.InvertPixelData(133);
+			Assert.Equal(0xE7, selector.GetEntryDetails()[69].PixelData[0]);
 
 			selector.SetPixelData(5, Pattern);
 			selector.ResetToDefaultCharacter(5);

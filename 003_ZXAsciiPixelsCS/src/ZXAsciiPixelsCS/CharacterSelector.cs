@@ -136,9 +136,10 @@ namespace CharacterSelectorNS
 
                 if (CharacterSelected != null)
                 {
-                    SelectionEventArgs selectionEventArgs = new SelectionEventArgs(selectedCharacterCode_ ^ 0x40, SelectionEventArgs.CommandType.Selected);
+                    int selectedCharacterCode = ExpandCharacterCode(selectedCharacterCode_);
+                    SelectionEventArgs selectionEventArgs = new SelectionEventArgs(selectedCharacterCode ^ 0x80, SelectionEventArgs.CommandType.Selected);
                     CharacterSelected(selectionEventArgs);
-                    selectionEventArgs = new SelectionEventArgs(selectedCharacterCode_ ^ 0x40, SelectionEventArgs.CommandType.Selected);
+                    selectionEventArgs = new SelectionEventArgs(selectedCharacterCode, SelectionEventArgs.CommandType.Selected);
                     CharacterSelected(selectionEventArgs);
                 }
             }
@@ -449,6 +450,7 @@ namespace CharacterSelectorNS
 
         public void InvertPixelData(int characterCode)
         {
+            characterCode = CondenseCharacterCode(characterCode);
             characterEntries[characterCode].InvertPixels();
         }
 
