@@ -36,6 +36,29 @@ namespace ChromaProgramEnhancementCreator.Tests
 			owner.GetType().GetMethod(name, Private, null, new[] { typeof(object), typeof(EventArgs) }, null).Invoke(owner, new object[] { null, EventArgs.Empty });
 		}
 
+		/// <summary>
+		/// Runs the action and answers the message box that it shows with the button of the given text
+		/// </summary>
+		private static void Answering(string answer, Action action)
+		{
+			bool answered = false;
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += (sender, e) =>
+			{
+				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Controls.OfType<Button>().Any(b => b.Text == answer));
+				if (box == null)
+					return;
+				timer.Stop();
+				box.Controls.OfType<Button>().Single(b => b.Text == answer).PerformClick();
+				answered = true;
+			};
+			timer.Start();
+			action();
+			timer.Stop();
+			Assert.True(answered);
+		}
+
 		private static CharacterDesigner OpenDesigner()
 		{
 			CharacterDesigner designer = new CharacterDesigner();
@@ -61,6 +84,9 @@ namespace ChromaProgramEnhancementCreator.Tests
 				Assert.Equal("Character Code: 38  \"A\"", Get<Label>(designer, "lblCharacterCode").Text);
 
 				Call(editor, "btnInvert_Click");
+				Assert.Equal(pattern, selector.GetEntryDetails()[38].PixelData);
+				Answering("No", () => Call(selector.Controls[38], "tsmiReset_Click"));	// keep the edit: no reset
+				Assert.True(editor.UncommittedChanges);
 				Assert.Equal(pattern, selector.GetEntryDetails()[38].PixelData);
 				Call(editor, "btnCommitChanges_Click");
 				Assert.Equal(new byte[] { 0xE7, 0xC3, 0x81, 0x00, 0x7E, 0xBD, 0xDB, 0xE7 }, selector.GetEntryDetails()[38].PixelData);

@@ -212,6 +212,16 @@ namespace ChromaProgramEnhancementCreator.Tests
 			Assert.Equal(expected, File.ReadAllBytes(Path.Combine(folder_, fileName)));
 		}
 
+		[Fact]
+		public void CreateOutputWithNoNameForAP81FileFailsAndLeavesTheFileAsItWas()
+		{
+			byte[] existing = Concat(Zx81Name("OLD"), Image(120));
+			File.WriteAllBytes(Path.Combine(folder_, ".p81"), existing);	// a file name that is all extension, and no name entered
+
+			Assert.Equal(ProgramCreator.Status.Error, CreateOutput(".p81", "", true, true, false, null, "Chr64", 48));
+			Assert.Equal(existing, File.ReadAllBytes(Path.Combine(folder_, ".p81")));
+		}
+
 		[Theory]
 		[InlineData(true, true, false, false, "GAME")]
 		[InlineData(true, false, true, false, "GAME")]

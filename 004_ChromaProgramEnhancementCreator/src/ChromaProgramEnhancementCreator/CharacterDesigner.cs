@@ -255,6 +255,11 @@ namespace CharacterDesignerNS
                 ++sourceIndex;
                 ++destinationIndex;
             }
+
+            if ((characterCode_ < 64) != (characterCode < 64))
+            {
+                SelectCurrentCharacter();   // The selected character has been overwritten
+            }
         }
 
         private void EntryModified(int characterCode)
@@ -271,7 +276,7 @@ namespace CharacterDesignerNS
                                                              MessageBoxButtons.YesNoCancel,
                                                              MessageBoxIcon.Question);
 
-                if (result == DialogResult.Cancel)
+                if (result != DialogResult.Yes)
                 {
                     return;
                 }
@@ -773,6 +778,7 @@ namespace CharacterDesignerNS
             {
                 Brush b = new SolidBrush(GetColour(e.Index));
                 g.FillRectangle(b, r);
+                b.Dispose();
             }
         }
 
@@ -2071,8 +2077,9 @@ namespace CharacterDesignerNS
                 dfltExt = "o";
             }
 
-            dlg.FilterIndex = FindFilterIndex(dlg.Filter, lastLoadProgramFilter_, out dfltExt);
-            dlg.DefaultExt = dfltExt;
+            string lastExt;
+            dlg.FilterIndex = FindFilterIndex(dlg.Filter, lastLoadProgramFilter_, out lastExt);
+            dlg.DefaultExt = lastExt.Length > 0 ? lastExt : dfltExt;
 
             dlg.CheckFileExists = true;
             dlg.Multiselect = false;

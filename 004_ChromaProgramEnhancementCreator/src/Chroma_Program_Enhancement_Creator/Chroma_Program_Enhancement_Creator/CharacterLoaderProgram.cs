@@ -185,6 +185,12 @@ namespace CharacterDesignerNS
          // Make the program file name all uppercase, as the ZX81 will only save files in uppercase
          zx81FileName = zx81FileName.ToUpper();
 
+         // A .P81 file starts with the program's name: without one there is nothing to write, so leave any existing file as it is
+         if (zx81FileName.Length == 0 && Path.GetExtension(filePath).ToUpper().Equals(".P81"))
+         {
+            throw new ArgumentException("A .P81 file needs a ZX81 program name.");
+         }
+
          using (FileStream fileStream = File.Create(filePath))
          {
             using (BinaryWriter binWriter = new BinaryWriter(fileStream))
