@@ -17,6 +17,11 @@ namespace CharacterEditorNS
 			{
 				components.Dispose();
 			}
+			if (disposing && Created && !DesignMode)	// Created: the editor has loaded and listens to the clipboard
+			{
+				ClipboardNotification.ClipboardUpdate -= ClipboardUpdate;	// Else the static event holds the editor for good
+				ClipboardNotification.Stop();
+			}
 			base.Dispose(disposing);
 		}
 

@@ -325,7 +325,7 @@ namespace CharacterEditorNS
 			col = mx / 16;
 			line = my / 16;
 
-			if (line < 0 || line > 7 || col < 0 || col > 7)
+			if (my < 0 || line > 7 || mx < 0 || col > 7)	// Division rounds towards zero: just left of or above the grid gives line or column 0
 				return false;
 
 			return true;
@@ -738,7 +738,9 @@ namespace CharacterEditorNS
 			if (!ConfirmModifyCharacter(pasteType))
 				return;
 
-			Bitmap pastedBitmap = new Bitmap(Clipboard.GetImage()); // Have to create a new bitmap from the clipboard bitmap to make it modifiable
+			Image clipboardImage = Clipboard.GetImage();
+			Bitmap pastedBitmap = new Bitmap(clipboardImage); // Have to create a new bitmap from the clipboard bitmap to make it modifiable
+			clipboardImage.Dispose();
 			if (pastedBitmap == null)
 				return;
 
@@ -753,6 +755,7 @@ namespace CharacterEditorNS
 			Rectangle rect = new Rectangle(0, 0, a_x, a_y);
 			g.DrawImage(pastedBitmap, 0, 0, rect, GraphicsUnit.Pixel);
 			g.Dispose();
+			pastedBitmap.Dispose();
 
 			// Convert the bitmap
 			AttributeDetermination conv = new AttributeDetermination();
@@ -761,6 +764,7 @@ namespace CharacterEditorNS
 			byte[] papers = new byte[numberOfLines];
 
 			conv.ProcessImage(image, ref pixels, ref inks, ref papers);
+			image.Dispose();
 
 			if (pasteType == PasteType.All || pasteType == PasteType.Pixels)
 				bitmapData_.BitmapPixelBytes = pixels;
@@ -1023,6 +1027,7 @@ namespace CharacterEditorNS
 			{
 				SolidBrush brush = new SolidBrush(GetColour(e.Index));
 				g.FillRectangle(brush, rc);
+				brush.Dispose();
 			}
 		}
 

@@ -83,7 +83,10 @@ namespace CharacterEditorNS
 			{
 				System.Drawing.Image image = data.GetData(DataFormats.Bitmap) as System.Drawing.Image;
 				if (image != null)
+				{
 					contents += "|" + image.Width + "x" + image.Height;
+					image.Dispose();
+				}
 			}
 			return contents;
 		}
