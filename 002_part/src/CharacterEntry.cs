@@ -650,6 +650,7 @@ namespace CharacterEntryNS
 			System.Windows.Forms.DialogResult result = inputBox.ShowDialog();
 			input = textBox.Text;
 			input = input.Replace('|','+');
+			inputBox.Dispose();
 			return result;
 		}
 
