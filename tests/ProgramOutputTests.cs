@@ -212,14 +212,16 @@ namespace ChromaProgramEnhancementCreator.Tests
 			Assert.Equal(expected, File.ReadAllBytes(Path.Combine(folder_, fileName)));
 		}
 
-		[Fact]
-		public void CreateOutputWithNoNameForAP81FileFailsAndLeavesTheFileAsItWas()
+		[Theory]
+		[InlineData(".p81", true)]		// the character loader's file
+		[InlineData(".tzx", false)]		// the program's own block on tape
+		public void CreateOutputWithNoZX81NameFailsAndLeavesTheFileAsItWas(string fileName, bool character)
 		{
 			byte[] existing = Concat(Zx81Name("OLD"), Image(120));
-			File.WriteAllBytes(Path.Combine(folder_, ".p81"), existing);	// a file name that is all extension, and no name entered
+			File.WriteAllBytes(Path.Combine(folder_, fileName), existing);	// a file name that is all extension, and no name entered
 
-			Assert.Equal(ProgramCreator.Status.Error, CreateOutput(".p81", "", true, true, false, null, "Chr64", 48));
-			Assert.Equal(existing, File.ReadAllBytes(Path.Combine(folder_, ".p81")));
+			Assert.Equal(ProgramCreator.Status.Error, CreateOutput(fileName, "", true, character, false, character ? null : existing, "Chr64", 48));
+			Assert.Equal(existing, File.ReadAllBytes(Path.Combine(folder_, fileName)));
 		}
 
 		[Theory]

@@ -160,6 +160,12 @@ namespace CharacterDesignerNS
 
          try
          {
+            // The program's own block starts with its name: without one, leave any existing file as it is
+            if (this.outputProgramFile_ && this.zxLoaderProgramFileName_.Length == 0)
+            {
+               throw new ArgumentException("A ZX81 program on tape needs a program name.");
+            }
+
             ZXTape zxTape = new ZXTape(this.filePath_);
 
             zxTape.OutputHeaderBlock();
