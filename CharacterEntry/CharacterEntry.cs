@@ -223,13 +223,11 @@ namespace CharacterEntryNS
 			s = s.Replace("#","Chequerboard");
 			s = s.Replace("^","Top");
 			s = s.Replace("&","Bottom");
-			string[] sarray;
-			string ss;
-			sarray = s.Split('|');
+			string[] descriptions;
+			descriptions = s.Split('|');
 			
 			int index= characterCode_ < 64 ? characterCode_ : characterCode_ - 64;
-			ss = sarray[index];
-			return ss;
+			return descriptions[index];
 		}
 		public void Redraw()
 		{
@@ -283,10 +281,10 @@ namespace CharacterEntryNS
 		}
 		private byte[] GetDefaultInkData()
 		{
-			byte[] defaultInkData_ = new byte[numberOfLines];
+			byte[] defaultInkData = new byte[numberOfLines];
 			for(int i=0; i<numberOfLines; i++)
-				defaultInkData_[i] = Black;
-			return defaultInkData_;
+				defaultInkData[i] = Black;
+			return defaultInkData;
 		}
 		private byte[] GetDefaultPaperData()
 		{
@@ -313,7 +311,7 @@ namespace CharacterEntryNS
 			{
 				bool changed = false;
 				byte[] defaultPixelData = GetDefaultPixelData();
-				for(int i=0; i<8; i++)
+				for(int i=0; i<numberOfLines; i++)
 				{
 					if(defaultPixelData[i]!=pixelData_[i])
 					{
@@ -331,7 +329,7 @@ namespace CharacterEntryNS
 				bool changed = false;
 				byte[] defaultInkData = GetDefaultInkData();
 				byte[] defaultPaperData = GetDefaultPaperData();
-				for(int i=0; i<8; i++)
+				for(int i=0; i<numberOfLines; i++)
 				{
 					if(defaultInkData [i]!=inkData_[i] || 
 						defaultPaperData[i]!=paperData_[i] )
@@ -369,7 +367,7 @@ namespace CharacterEntryNS
 		}
 		public void InvertPixels()
 		{
-			for(int i=0;i<8;i++)
+			for(int i=0;i<numberOfLines;i++)
 			{
 				pixelData_[i] = (byte)(255-pixelData_[i]);
 			}
@@ -377,7 +375,7 @@ namespace CharacterEntryNS
 		}
 		public void SwapColours()
 		{
-			for(int i=0;i<8;i++)
+			for(int i=0;i<numberOfLines;i++)
 			{
 				byte b = paperData_[i];
 				paperData_[i] = inkData_[i];
@@ -480,7 +478,7 @@ namespace CharacterEntryNS
 				bool isMulti = false;
 				byte iData = inkData_[0];
 				byte pData = paperData_[0];
-				for(int i=1; i<8; i++)
+				for(int i=1; i<numberOfLines; i++)
 				{
 					if(inkData_[i]!=iData || paperData_[i]!=pData)
 					{
@@ -508,18 +506,18 @@ namespace CharacterEntryNS
 			Graphics g = Graphics.FromImage(bitmapUDG_);
 			System.Drawing.Brush b = new SolidBrush(Color.Black);
 			g.FillRectangle(b,0,0,pbxUDG.Width, pbxUDG.Height);
-			for(int line=0;line<8;line++)
+			for(int line=0;line<numberOfLines;line++)
 			{
 				byte iData = showColours_ ? inkData_[line] : Black;
 				byte pData = showColours_ ? paperData_[line] : BrightWhite;
 				System.Drawing.Brush inkBrush = new SolidBrush(GetColour(iData));
 				System.Drawing.Brush paperBrush = new SolidBrush(GetColour(pData));
 				int y = line*2+1;
-				for(int pixel = 0; pixel<8; pixel++)
+				for(int pixel = 0; pixel<numberOfPixelsPerLine; pixel++)
 				{
 					int x = pixel*2+1;
 					int testBit = (1<<(7-pixel));
-					bool isInk = !((pixelData_[line] & testBit)==0);
+					bool isInk = (pixelData_[line] & testBit)!=0;
 					if(isInk)
 						g.FillRectangle(inkBrush,x,y,2,2);
 					else
@@ -535,13 +533,13 @@ namespace CharacterEntryNS
 		private Color GetColour(int colourValue)
 		{
 			int b = colourValue & 1;
-			int g = (colourValue & 2)>>1;
-			int r = (colourValue & 4)>>2;
+			int r = (colourValue & 2)>>1;
+			int g = (colourValue & 4)>>2;
 			int bright = (colourValue & 8)>>3;
 			int red = r * (170+bright*85);
 			int green = g * (170+bright*85);
 			int blue = b * (170+bright*85);
-			return Color.FromArgb(green, red, blue);
+			return Color.FromArgb(red, green, blue);
 		}
 		public bool Selected
 		{

@@ -92,11 +92,9 @@ namespace CharacterSelectorNS
 
         public void SetComputer(ComputerType computerType, bool remapCharacters)
         {
-            int fromComputer;
-
-            for (fromComputer = 0; fromComputer < numberOfCharacters; fromComputer++)
+            for (int characterCode = 0; characterCode < numberOfCharacters; characterCode++)
             {
-                characterEntries[fromComputer].Computer = (CharacterEntry.ComputerType)computerType;
+                characterEntries[characterCode].Computer = (CharacterEntry.ComputerType)computerType;
             }
 
             CharacterEntry.ComputerType newComputer = characterEntries[0].Computer;
@@ -105,24 +103,24 @@ namespace CharacterSelectorNS
             {
                 Dictionary<int, CharacterData> characterDataList = new Dictionary<int, CharacterData>();
 
-                for (fromComputer = 0x01; fromComputer <= 0x0b; fromComputer++)
+                for (int characterCode = 0x01; characterCode <= 0x0b; characterCode++)
                 {
-                    characterDataList.Add(fromComputer, GetCharacterData(fromComputer));
+                    characterDataList.Add(characterCode, GetCharacterData(characterCode));
                 }
 
-                for (fromComputer = 0x12; fromComputer <= 0x18; fromComputer++)
+                for (int characterCode = 0x12; characterCode <= 0x18; characterCode++)
                 {
-                    characterDataList.Add(fromComputer, GetCharacterData(fromComputer));
+                    characterDataList.Add(characterCode, GetCharacterData(characterCode));
                 }
 
-                for (fromComputer = 0x81; fromComputer <= 0x8b; fromComputer++)
+                for (int characterCode = 0x81; characterCode <= 0x8b; characterCode++)
                 {
-                    characterDataList.Add(fromComputer, GetCharacterData(fromComputer));
+                    characterDataList.Add(characterCode, GetCharacterData(characterCode));
                 }
 
-                for (fromComputer = 0x92; fromComputer <= 0x98; fromComputer++)
+                for (int characterCode = 0x92; characterCode <= 0x98; characterCode++)
                 {
-                    characterDataList.Add(fromComputer, GetCharacterData(fromComputer));
+                    characterDataList.Add(characterCode, GetCharacterData(characterCode));
                 }
 
                 if (newComputer == CharacterEntry.ComputerType.ZX80)
