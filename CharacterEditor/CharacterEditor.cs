@@ -70,13 +70,7 @@ namespace CharacterEditorNS
 		#region Private Delegates
 
 		public delegate void CharacterEditedEventHandler(CharacterEditedEventArgs eventArgs);
-		private CharacterEditedEventHandler CharacterEditedEvent;
-
-		public event CharacterEditedEventHandler CharacterEdited
-		{
-			add { CharacterEditedEvent += value; }
-			remove { CharacterEditedEvent -= value; }
-		}
+		public event CharacterEditedEventHandler CharacterEdited;
 
 		#endregion
 
@@ -115,7 +109,7 @@ namespace CharacterEditorNS
 			bitmapData_ = new BitmapData();
 			commandInProgress_ = false;
 
-			pasteDataAvailble_ = false;
+			pasteDataAvailable_ = false;
 		}
 
 		#region Finalisation
@@ -132,10 +126,10 @@ namespace CharacterEditorNS
 
 		private void BitmapEditor_Load(object sender, EventArgs e)
 		{
-			for (int col = 0; col < numberOfLines; ++col)
+			for (int line = 0; line < numberOfLines; ++line)
 			{
-				inkControls_[col].SelectedIndex  = 0;
-				paperControls_[col].SelectedIndex = 15;
+				inkControls_[line].SelectedIndex  = Black;
+				paperControls_[line].SelectedIndex = BrightWhite;
 			}
 
 			Redraw();
@@ -212,31 +206,31 @@ namespace CharacterEditorNS
 		{
 			Graphics g = Graphics.FromImage(bitmapEditorGrid_);
 			Pen pen = new Pen(Color.Gray, 1);
-			for (int line = 0; line < 8; ++line)
+			for (int line = 0; line < numberOfLines; ++line)
 			{
 				SolidBrush inkBrush, paperBrush;
 				GetLineColours(line, out inkBrush, out paperBrush);
 
-				int y = line * 16;
+				int y = line * displayPixelSize;
 				int yr = line / 16; // 16 lines per block; 16 pixels per line
 				y += 2 * yr;
-				for (int col = 0; col < 8; ++col)
+				for (int col = 0; col < pixelsAcross; ++col)
 				{
-					int x = col * 16;
+					int x = col * displayPixelSize;
 					int xr = col / 16; // 16 columns per block; 16 pixels per column
 					x += 2 * xr;
 					if (GetPixel(line, col) == BitmapData.BitStatus.Set)
 					{
-						g.FillRectangle(inkBrush, x, y, 16, 16);
+						g.FillRectangle(inkBrush, x, y, displayPixelSize, displayPixelSize);
 						Point p1 = new Point(x + 4, y + 4);
-						Point p2 = new Point(x + 16 - 4, y + 4);
-						Point p3 = new Point(x + 4, y + 16 - 4);
-						Point p4 = new Point(x + 16 - 4, y + 16 - 4);
+						Point p2 = new Point(x + displayPixelSize - 4, y + 4);
+						Point p3 = new Point(x + 4, y + displayPixelSize - 4);
+						Point p4 = new Point(x + displayPixelSize - 4, y + displayPixelSize - 4);
 						g.DrawLine(pen, p1, p4);
 						g.DrawLine(pen, p2, p3);
 					}
 					else
-						g.FillRectangle(paperBrush, x, y, 16, 16);
+						g.FillRectangle(paperBrush, x, y, displayPixelSize, displayPixelSize);
 				}
 				inkBrush.Dispose();
 				paperBrush.Dispose();
@@ -257,8 +251,8 @@ namespace CharacterEditorNS
 			{
 				for (int row = 0; row < 9; ++row)
 				{
-					int y = row * 16;
-					g.DrawLine(pen, 0, y, 128, y);
+					int y = row * displayPixelSize;
+					g.DrawLine(pen, 0, y, cellSizeAcross, y);
 				}
 			}
 
@@ -266,8 +260,8 @@ namespace CharacterEditorNS
 			{
 				for (int col = 0; col < 9; ++col)
 				{
-					int x = col * 16;
-					g.DrawLine(pen, x, 0, x, 128);
+					int x = col * displayPixelSize;
+					g.DrawLine(pen, x, 0, x, cellSizeDown);
 				}
 			}
 
@@ -276,12 +270,12 @@ namespace CharacterEditorNS
 			if (highlightCoordinateLine_ != -1 &&  highlightCoordinateCol_ != -1)
 			{
 				pen = new Pen(Color.FromArgb(255, 128, 128), 1);
-				g.DrawRectangle(pen, 16 * highlightCoordinateCol_, 16 * highlightCoordinateLine_, 16, 16);
+				g.DrawRectangle(pen, displayPixelSize * highlightCoordinateCol_, displayPixelSize * highlightCoordinateLine_, displayPixelSize, displayPixelSize);
 				pen.Dispose();
 			}
 
 			pen = new Pen(Color.Black, 1);
-			g.DrawRectangle(pen, 0, 0, 128, 128);
+			g.DrawRectangle(pen, 0, 0, cellSizeAcross, cellSizeDown);
 			pen.Dispose();
 
 			g.Dispose();
@@ -311,19 +305,19 @@ namespace CharacterEditorNS
 
 		private void pictureBox_MouseDown(object sender, MouseEventArgs e)
 		{
-			DrawMode_MoveDown(e);
+			DrawMode_MouseDown(e);
 		}
 
 		private bool DeterminePixelCoordinate(MouseEventArgs e, ref int line, ref int col)
 		{
 			int my =  e.Y;
-			int blocky = my / 128;
-			my -= 2 * blocky;
+			int blocky = my / cellSizeDown;
+			my -= cellDistanceDown * blocky;
 			int mx = e.X;
-			int blockx = mx / 128;
-			mx -= 2 * blockx;
-			col = mx / 16;
-			line = my / 16;
+			int blockx = mx / cellSizeAcross;
+			mx -= cellDistanceAcross * blockx;
+			col = mx / displayPixelSize;
+			line = my / displayPixelSize;
 
 			if (my < 0 || line > 7 || mx < 0 || col > 7)	// Division rounds towards zero: just left of or above the grid gives line or column 0
 				return false;
@@ -331,7 +325,7 @@ namespace CharacterEditorNS
 			return true;
 		}
 
-		private void DrawMode_MoveDown(MouseEventArgs e)
+		private void DrawMode_MouseDown(MouseEventArgs e)
 		{
 			int line = 0;
 			int col = 0;
@@ -469,7 +463,7 @@ namespace CharacterEditorNS
 
 		private BitmapData.BitStatus GetBitmapPixel(byte[] bitmapBytes, int line, int pos)
 		{
-			if ((bitmapBytes[line] & (byte)(1 << pos)) != 0)
+			if ((bitmapBytes[line] & (1 << pos)) != 0)
 				return BitmapData.BitStatus.Set;
 			return BitmapData.BitStatus.Reset;
 		}
@@ -488,7 +482,7 @@ namespace CharacterEditorNS
 		#region Private Vars
 
 		private Bitmap bitmapEditorGrid_;
-		private BitmapData bitmapData_ { get; set; }
+		private BitmapData bitmapData_;
 
 		private List<BitmapData> undoHistory_ = new List<BitmapData>();
 		private List<BitmapData> redoHistory_ = new List<BitmapData>();
@@ -500,7 +494,7 @@ namespace CharacterEditorNS
 
 		private bool commandInProgress_;
 
-		private bool pasteDataAvailble_;
+		private bool pasteDataAvailable_;
 
 		private ClipboardNotification clipboardNotification_ = new ClipboardNotification();
 
@@ -635,7 +629,7 @@ namespace CharacterEditorNS
 
 		public void ClipboardUpdate(Object sender, EventArgs e)
 		{
-			pasteDataAvailble_ = Clipboard.ContainsData(clipboardFormat) || Clipboard.ContainsImage();
+			pasteDataAvailable_ = Clipboard.ContainsData(clipboardFormat) || Clipboard.ContainsImage();
 			EnablePasteControl(true);
 		}
 
@@ -690,7 +684,7 @@ namespace CharacterEditorNS
 			bool res = false;
 			byte ink = inkData[0];
 			byte paper = paperData[0];
-			for (int i = 1; i < 8; ++i)
+			for (int i = 1; i < numberOfLines; ++i)
 				if (inkData[i] != ink || paperData[i] != paper)
 				{
 					res = true;
@@ -705,16 +699,12 @@ namespace CharacterEditorNS
 				return;
 
 			byte[] data = Clipboard.GetData(clipboardFormat) as byte[];
-			if (data.Length != 24)
+			if (data.Length != numberOfLines * 3)
 				return;
 
-			byte[] pixelData = new byte[numberOfLines];
-			byte[] inkData = new byte[numberOfLines];
-			byte[] paperData = new byte[numberOfLines];
-
-			pixelData = data.Skip(0).Take(8).ToArray();
-			inkData = data.Skip(numberOfLines).Take(8).ToArray();
-			paperData = data.Skip(2 * numberOfLines).Take(8).ToArray();
+			byte[] pixelData = data.Take(numberOfLines).ToArray();
+			byte[] inkData = data.Skip(numberOfLines).Take(numberOfLines).ToArray();
+			byte[] paperData = data.Skip(2 * numberOfLines).Take(numberOfLines).ToArray();
 
 			StartCommand();
 			if (pasteType == PasteType.All || pasteType == PasteType.Pixels)
@@ -746,13 +736,13 @@ namespace CharacterEditorNS
 
 			StartCommand();
 
-			int a_x = Math.Min(pixelsAcross, pastedBitmap.Width);
-			int a_y = Math.Min(pixelsDown, pastedBitmap.Height);
+			int copyWidth = Math.Min(pixelsAcross, pastedBitmap.Width);
+			int copyHeight = Math.Min(pixelsDown, pastedBitmap.Height);
 
 			// Redraw bitmap: if pastedBitmap is a different dimension, we need to convert it to this standard
 			Bitmap image = GetCurrentBitmap();
 			Graphics g = Graphics.FromImage(image);
-			Rectangle rect = new Rectangle(0, 0, a_x, a_y);
+			Rectangle rect = new Rectangle(0, 0, copyWidth, copyHeight);
 			g.DrawImage(pastedBitmap, 0, 0, rect, GraphicsUnit.Pixel);
 			g.Dispose();
 			pastedBitmap.Dispose();
@@ -800,8 +790,8 @@ namespace CharacterEditorNS
 
 			byte[] data = new byte[numberOfLines * 3];
 			pixels.CopyTo(data, 0);
-			inks.CopyTo(data, 8);
-			papers.CopyTo(data, 16);
+			inks.CopyTo(data, numberOfLines);
+			papers.CopyTo(data, 2 * numberOfLines);
 
 			Clipboard.SetData(clipboardFormat, data);
 		}
@@ -815,14 +805,13 @@ namespace CharacterEditorNS
 
 			Bitmap pixels = new Bitmap(pixels_x, pixels_y);
 
-			for (int y = 0; y < 8; ++y)
+			for (int y = 0; y < pixelsDown; ++y)
 			{
-				int yy = 1 + y * 16;
+				int yy = gridBorder + y * displayPixelSize;
 
-				int i = 1;
-				for (int x = 0; x < 8; ++x)
+				for (int x = 0; x < pixelsAcross; ++x)
 				{
-					Color c = bigPixels.GetPixel(i + x * 16, yy);
+					Color c = bigPixels.GetPixel(gridBorder + x * displayPixelSize, yy);
 					pixels.SetPixel(x, y, c);
 				}
 			}
@@ -911,7 +900,7 @@ namespace CharacterEditorNS
 
 			inkControls_[0].Enabled = enabled;
 			paperControls_[0].Enabled = enabled;
-			for (int i = 1; i < 8; ++i)
+			for (int i = 1; i < numberOfLines; ++i)
 			{
 				inkControls_[i].Enabled = enabled & !cbxCellColours.Checked;
 				paperControls_[i].Enabled = enabled & !cbxCellColours.Checked;
@@ -981,7 +970,7 @@ namespace CharacterEditorNS
 
 		private void EnablePasteControl(bool enabled)
 		{
-			if (enabled && pasteDataAvailble_)
+			if (enabled && pasteDataAvailable_)
 				btnPaste.BackgroundImage = Icons.Paste;
 			else
 				btnPaste.BackgroundImage = Icons.PasteDisabled;
@@ -1193,7 +1182,7 @@ namespace CharacterEditorNS
 			bool changed = false;
 			if (cbxCellColours.Checked)
 			{
-				for (int i = 1; i < 8; ++i)
+				for (int i = 1; i < numberOfLines; ++i)
 				{
 					if (inkControls_[i].SelectedIndex != inkControls_[0].SelectedIndex || paperControls_[i].SelectedIndex != paperControls_[0].SelectedIndex)
 						changed = true;
@@ -1220,7 +1209,7 @@ namespace CharacterEditorNS
 
 		private void cbxCellColours_CheckedChanged(object sender, EventArgs e)
 		{
-			for (int i = 1; i < 8; ++i)
+			for (int i = 1; i < numberOfLines; ++i)
 			{
 				inkControls_[i].Enabled = !cbxCellColours.Checked;
 				paperControls_[i].Enabled = !cbxCellColours.Checked;
@@ -1238,7 +1227,7 @@ namespace CharacterEditorNS
 		private void btnSwapColours_Click(object sender, EventArgs e)
 		{
 			StartCommand();
-			int linesToProcess = (cbxCellColours.Checked) ? 1 : 8;
+			int linesToProcess = (cbxCellColours.Checked) ? 1 : numberOfLines;
 			for (int i = 0; i < linesToProcess; ++i)
 			{
 				int ink = inkControls_[i].SelectedIndex;
@@ -1585,22 +1574,22 @@ namespace CharacterEditorNS
 
 		private void UpdateColourSelections()
 		{
-			int numCols = (cbxCellColours.Checked) ? 1 : 8;
-			for (int col = 0; col < numCols; ++col)
+			int linesToProcess = (cbxCellColours.Checked) ? 1 : numberOfLines;
+			for (int line = 0; line < linesToProcess; ++line)
 			{
-				inkControls_[col].SelectedIndex = bitmapData_.BitmapInkBytes[col];
-				paperControls_[col].SelectedIndex = bitmapData_.BitmapPaperBytes[col];
+				inkControls_[line].SelectedIndex = bitmapData_.BitmapInkBytes[line];
+				paperControls_[line].SelectedIndex = bitmapData_.BitmapPaperBytes[line];
 			}
 		}
 
 		private void btnRemoveColour_Click(object sender, EventArgs e)
 		{
 			StartCommand();
-			int numCols = (cbxCellColours.Checked) ? 1 : 8;
-			for (int col = 0; col < numCols; ++col)
+			int linesToProcess = (cbxCellColours.Checked) ? 1 : numberOfLines;
+			for (int line = 0; line < linesToProcess; ++line)
 			{
-				inkControls_[col].SelectedIndex = 0;
-				paperControls_[col].SelectedIndex = 15;
+				inkControls_[line].SelectedIndex = Black;
+				paperControls_[line].SelectedIndex = BrightWhite;
 			}
 			EndCommand();
 		}
@@ -1670,19 +1659,19 @@ namespace CharacterEditorNS
 		{
 			if (!modified_)
 				return;
-			if (CharacterEditedEvent != null)
+			if (CharacterEdited != null)
 			{
 				CharacterEditedEventArgs eventArgs = new CharacterEditedEventArgs(CharacterEditedEventArgs.CommandType.CommitChanges);
-				CharacterEditedEvent(eventArgs);
+				CharacterEdited(eventArgs);
 			}
 		}
 
 		private void btnReload_Click(object sender, EventArgs e)
 		{
-			if (CharacterEditedEvent != null)
+			if (CharacterEdited != null)
 			{
 				CharacterEditedEventArgs eventArgs = new CharacterEditedEventArgs(CharacterEditedEventArgs.CommandType.Reload);
-				CharacterEditedEvent(eventArgs);
+				CharacterEdited(eventArgs);
 			}
 		}
 
