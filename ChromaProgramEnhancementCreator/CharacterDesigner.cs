@@ -281,10 +281,7 @@ namespace CharacterDesignerNS
                     return;
                 }
 
-                if (result == DialogResult.Yes)
-                {
-                    CommitChanges();
-                }
+                CommitChanges();
 
                 CharacterEditor.ClearUncommittedChangesFlag();
             }
@@ -736,9 +733,7 @@ namespace CharacterDesignerNS
             
             if (index < text.Length)
             {
-                string currentText = text[index].Trim();
-
-                return currentText;
+                return text[index].Trim();
             }
 
             return text[text.Length - 1];
@@ -762,7 +757,7 @@ namespace CharacterDesignerNS
             gbxControls.Enabled = enabled;
             gbxReset.Enabled = enabled;
             gbxCreate.Enabled = enabled;
-            cbxOutputFormat.Enabled = (!cbxOutputCharacterLoader.Checked) ? false : enabled;
+            cbxOutputFormat.Enabled = cbxOutputCharacterLoader.Checked && enabled;
             cbxIRegister.Enabled = (cbxOutputCharacterLoader.Checked && enabled && cbxOutputFormat.Text != "QS");
             CharacterEditor.Enabled = enabled;
             cbxOutputProgramFile.Enabled = tbxProgramFile.Text.Length != 0;
@@ -789,10 +784,10 @@ namespace CharacterDesignerNS
             int green  = ((colourValue & 0x0004) >> 2);
             int bright = ((colourValue & 0x0008) >> 3);
 
-            int r = blue  * (170 + bright * 85);
-            int g = red   * (170 + bright * 85);
-            int b = green * (170 + bright * 85);
-            return Color.FromArgb(g, b, r);
+            int b = blue  * (170 + bright * 85);
+            int r = red   * (170 + bright * 85);
+            int g = green * (170 + bright * 85);
+            return Color.FromArgb(r, g, b);
         }
 
         private void btnReplicateAllColours_Click(object sender, EventArgs e)
@@ -948,7 +943,7 @@ namespace CharacterDesignerNS
             
             tbxColourDescription.Text = "";
             
-            cbxBorder.SelectedIndex = 15;
+            cbxBorder.SelectedIndex = BrightWhite;
 
             CharacterSelector.RemoveAllColours();
             
@@ -1030,7 +1025,7 @@ namespace CharacterDesignerNS
                 byte[] inkData, paperData;
                 bool coloursChanged = HaveCharacterColoursChanged(entryDetails, out inkData, out paperData);
 
-                bool charactersChanged = (characterPixelsChanged) ? true : coloursChanged;
+                bool charactersChanged = characterPixelsChanged || coloursChanged;
 
                 if (!charactersChanged)
                 {
@@ -1089,7 +1084,7 @@ namespace CharacterDesignerNS
             cbxOutputFormat.Items.Add("QS");
             cbxOutputFormat.Items.Add("Chr64");
             cbxOutputFormat.Items.Add("Chr128");
-            cbxOutputFormat.SelectedIndex = 0;
+            cbxOutputFormat.SelectedIndex = udgQsFormatIndex;
         }
 
         private void btnCreateCharacterFile_Click(object sender, EventArgs e)
@@ -1365,18 +1360,18 @@ namespace CharacterDesignerNS
 
         private bool DoColoursMatch(CharacterSelector.EntryDetails entry, ref byte[] inkData, ref byte[] paperData)
         {
-            bool changed = true;
+            bool match = true;
                     
             for (int i = 0; i < numberOfLines; ++i)
             {
                 if (entry.InkData[i] != inkData[i] || entry.PaperData[i] != paperData[i])
                 {
-                    changed = false;
+                    match = false;
                     break;
                 }
             }
 
-            return changed;
+            return match;
         }
 
         private int GetColourRun(List<CharacterSelector.EntryDetails> entryDetails, int code, out string outputDescription)
@@ -1469,8 +1464,8 @@ namespace CharacterDesignerNS
         {
             int mostCommonColoursQuantity = 0;
 
-            inkData   = new byte[8];
-            paperData = new byte[8];
+            inkData   = new byte[numberOfLines];
+            paperData = new byte[numberOfLines];
             
             List<ColourDetails> colourDetails = new List<ColourDetails>();
 
@@ -1654,8 +1649,7 @@ namespace CharacterDesignerNS
 
             if (files.Length > 0)
             {
-                string file = files[0];
-                filePath = file;
+                filePath = files[0];
             }
 
             return filePath.Length != 0;
@@ -1779,10 +1773,9 @@ namespace CharacterDesignerNS
             
             string[] filterStrings = dlg.Filter.Split('|');
             string filterString = filterStrings[(dlg.FilterIndex - 1) * 2];
-            bool threeKZX81 = filterString.Contains("ZX81");
+            bool zx81File = filterString.Contains("ZX81");
 
-            string[] filts = dlg.Filter.Split('|');
-            lastCreateOutputFilter_ = filts[(dlg.FilterIndex - 1) * 2];
+            lastCreateOutputFilter_ = filterString;
             
             lastCreateOutputDirectory_ = Path.GetDirectoryName(fileName);
             lastCreateOutputFileName_  = Path.GetFileName(fileName);
@@ -1796,7 +1789,7 @@ namespace CharacterDesignerNS
 
             ProgramCreator.Status result = creator.CreateOutput(fileName,
                                                                 tbxProgramFileName.Text,
-                                                                threeKZX81,
+                                                                zx81File,
                                                                 cbxOutputCharacterLoader.Checked,
                                                                 cbxOutputColourLoader.Checked,
                                                                 cbxOutputProgramFile.Checked,
