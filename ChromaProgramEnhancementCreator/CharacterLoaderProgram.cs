@@ -50,9 +50,9 @@ namespace CharacterDesignerNS
             for (index = 0; index < programFileName.Length; index++)
                characterLoaderBytes[70 + index] = ZX80Info.ZX80Character(programFileName[index]);
 
-            characterLoaderBytes[70 + index] = (byte)(118);
+            characterLoaderBytes[70 + index] = 118;
             index++;
-            characterLoaderBytes[70 + index] = (byte)(128);
+            characterLoaderBytes[70 + index] = 128;
          }
 
          characterLoaderBytes[186] = iRegister;
@@ -140,7 +140,7 @@ namespace CharacterDesignerNS
          this.programBytes_.Add(11);
          this.programBytes_.Add(118);
 
-         int R_End2 = 16393 + this.programBytes_.Count();
+         int D_File = 16393 + this.programBytes_.Count();
 
          for (index = 0; index < 25; index++)
          {
@@ -153,8 +153,8 @@ namespace CharacterDesignerNS
 
          int V_End = 16393 + this.programBytes_.Count();
 
-         this.ReplaceWord(3, R_End2);
-         this.ReplaceWord(5, R_End2 + 1);
+         this.ReplaceWord(3, D_File);
+         this.ReplaceWord(5, D_File + 1);
          this.ReplaceWord(7, S_End);
          this.ReplaceWord(11, S_End + 1);
          this.ReplaceWord(13, S_End + 5);

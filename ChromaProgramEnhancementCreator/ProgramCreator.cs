@@ -107,8 +107,8 @@ namespace CharacterDesignerNS
             {
                this.characterLoaderProgram_.ConstructZX81Program(this.zxProgramFileName_, this.characterData_, this.format_, this.iRegister_);
 
-               string zx80FilePath = Path.Combine(folderPath, fileName + fileExt);
-               this.characterLoaderProgram_.OutputZX81File(zx80FilePath, this.zxLoaderProgramFileName_);
+               string zx81FilePath = Path.Combine(folderPath, fileName + fileExt);
+               this.characterLoaderProgram_.OutputZX81File(zx81FilePath, this.zxLoaderProgramFileName_);
             }
             catch (Exception exception)
             {
@@ -122,8 +122,8 @@ namespace CharacterDesignerNS
             {
                this.colourLoaderProgram_.ConstructZX81Program(this.zxProgramFileName_, this.colourData_);
 
-               string zx80FilePath = Path.Combine(folderPath, fileName + fileExt);
-               this.colourLoaderProgram_.OutputZX81File(zx80FilePath, this.zxLoaderProgramFileName_);
+               string zx81FilePath = Path.Combine(folderPath, fileName + fileExt);
+               this.colourLoaderProgram_.OutputZX81File(zx81FilePath, this.zxLoaderProgramFileName_);
             }
             catch (Exception exception)
             {
@@ -137,8 +137,8 @@ namespace CharacterDesignerNS
             {
                ProgramData programData = new ProgramData();
 
-               string zx80FilePath = Path.Combine(folderPath, fileName + fileExt);
-               programData.OutputZX81File(zx80FilePath, this.zxLoaderProgramFileName_, this.programData_);
+               string zx81FilePath = Path.Combine(folderPath, fileName + fileExt);
+               programData.OutputZX81File(zx81FilePath, this.zxLoaderProgramFileName_, this.programData_);
             }
             catch (Exception exception)
             {
@@ -181,9 +181,7 @@ namespace CharacterDesignerNS
 
                this.characterLoaderProgram_.ConstructZX81Program(programFileName, this.characterData_, this.format_, this.iRegister_);
 
-               string loaderFileName = this.zxLoaderProgramFileName_;
-
-               loaderFileName = loaderFileName + "$";
+               string loaderFileName = this.zxLoaderProgramFileName_ + "$";
 
                zxTape.OutputZX81ProgramBlock(loaderFileName, this.characterLoaderProgram_.ProgramBytes);
             }
@@ -192,9 +190,7 @@ namespace CharacterDesignerNS
             {
                this.colourLoaderProgram_.ConstructZX81Program(this.zxProgramFileName_, this.colourData_);
 
-               string loaderFileName = this.zxLoaderProgramFileName_;
-
-               loaderFileName = loaderFileName + "+";
+               string loaderFileName = this.zxLoaderProgramFileName_ + "+";
 
                zxTape.OutputZX81ProgramBlock(loaderFileName, this.colourLoaderProgram_.ProgramBytes);
             }

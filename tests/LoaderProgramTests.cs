@@ -8,7 +8,7 @@ using Xunit;
 namespace ChromaProgramEnhancementCreator.Tests
 {
 	// The Chroma loader programs that Create Output writes, read as the ZX81 and ZX80 ROMs read them
-	// (the layouts are in the Loaders/*.asm templates and ../shared/facts.md)
+	// (the layouts are in the Loaders/*.asm templates)
 	public class LoaderProgramTests : IDisposable
 	{
 		// Two characters: 'A' (38) and its inverse (64 + 38), pattern bytes already inverted for the latter

@@ -32,7 +32,7 @@ namespace ChromaProgramEnhancementCreator.Tests
 			return Enumerable.Range(0, length).Select(i => (byte)(i * 7 + 3)).ToArray();
 		}
 
-		// A name in ZX81 codes (facts: space 0, $ 13, + 21, . 27, digits 28-37, letters 38-63), last character with bit 7 set
+		// A name in ZX81 codes (space 0, $ 13, + 21, . 27, digits 28-37, letters 38-63), last character with bit 7 set
 		private static byte[] Zx81Name(string name)
 		{
 			byte[] codes = name.Select(c =>
